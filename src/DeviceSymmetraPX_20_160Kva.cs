@@ -30,13 +30,15 @@ namespace MELSALIO.DataAcquisition.DeviceDrivers.SymmetraPX_20_160Kva
         }
 
         /// <summary>
-        /// Only tags starting with "Event Log" (any case) get a processor; every other tag yields
-        /// null.
+        /// Tags starting with "Event Log" (any case) get a TagProcessorEventLog, tags starting with
+        /// "Hello World" (any case) a TagProcessorHelloWorld; every other tag yields null.
         /// </summary>
         protected override TagProcessor GetNewTagProcessor(string tag)
         {
             if (tag.StartsWith("Event Log", StringComparison.InvariantCultureIgnoreCase))
                 return new TagProcessorEventLog(tag);
+            if (tag.StartsWith("Hello World", StringComparison.InvariantCultureIgnoreCase))
+                return new TagProcessorHelloWorld(tag);
 
             // no matching tag type
             return null;
