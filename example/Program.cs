@@ -49,8 +49,8 @@ static class Program
 
         Dictionary<string, string> storage = new Dictionary<string, string>();
         if (File.Exists(storageFile))
-            foreach (string line in File.ReadAllLines(storageFile).Where(l => l.Contains('=')))
-                storage[line.Split('=', 2)[0]] = line.Split('=', 2)[1];
+            foreach (string[] pair in File.ReadAllLines(storageFile).Select(l => l.Split('=', 2)).Where(p => p.Length == 2))
+                storage[pair[0]] = pair[1];
 
         IDevice connection = new UpsConnection(device, registers, storage);
         Print("ReadLabel", processor.ReadLabel(connection, tag, deviceName));
