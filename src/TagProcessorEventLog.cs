@@ -45,9 +45,9 @@ namespace MELSALIO.DataAcquisition.DeviceDrivers.SymmetraPX_20_160Kva
 			// would be logged again after a restart.
 			if (!IsCookieRetrieved)
 			{
-				CompletionStatus pollResult = RestorePersistedStates(device).Status;
-				if (pollResult != CompletionStatus.Okay)
-					return new ResultFromPluginJustStatus(pollResult);
+				CompletionStatus restoreStatus = RestorePersistedStates(device).Status;
+				if (restoreStatus != CompletionStatus.Okay)
+					return new ResultFromPluginJustStatus(restoreStatus);
 			}
 
 			// Both collections are per poll. An alarm is visited once per pass, so Add on
@@ -147,15 +147,15 @@ namespace MELSALIO.DataAcquisition.DeviceDrivers.SymmetraPX_20_160Kva
 		{
 			// This assumes the device was created by this plug-in's factory. Any other device type
 			// gives null here.
-			DeviceSymmetraPX_20_160Kva device1 = device.Device as DeviceSymmetraPX_20_160Kva;
+			DeviceSymmetraPX_20_160Kva upsDevice = device.Device as DeviceSymmetraPX_20_160Kva;
 
 			// The table is built once per device. Later calls keep the in-memory states.
-			if (device1.EventInfo == null || device1.EventInfo.Count == 0)
+			if (upsDevice.EventInfo == null || upsDevice.EventInfo.Count == 0)
 			{
-				device1.EventInfo = GetAllEventInfo();
+				upsDevice.EventInfo = GetAllEventInfo();
 			}
 
-			foreach (EventInfo info in device1.EventInfo)
+			foreach (EventInfo info in upsDevice.EventInfo)
 			{
 				// Each alarm id is its own storage key, e.g. "GET Storage.10080". That is one
 				// request per alarm.
@@ -188,16 +188,16 @@ namespace MELSALIO.DataAcquisition.DeviceDrivers.SymmetraPX_20_160Kva
 		{
 			// Repeats the caller's check so that an empty dictionary never sends an empty request.
 			if (statesToPersist.Count < 1) return;
-			List<string> arrRequest = new List<string>();
+			List<string> queries = new List<string>();
 
-			foreach (KeyValuePair<int, EventState> info in statesToPersist)
+			foreach (KeyValuePair<int, EventState> state in statesToPersist)
 			{
 				// The enum is formatted by name, e.g. "PUT Storage.10080=Active", which
 				// Enum.TryParse reads back when the states are restored.
-				arrRequest.Add(string.Format("PUT Storage.{0}={1}", info.Key, info.Value));
+				queries.Add(string.Format("PUT Storage.{0}={1}", state.Key, state.Value));
 			}
 
-			RequestFromPluginInfoQuery request = new RequestFromPluginInfoQuery(arrRequest.ToArray());
+			RequestFromPluginInfoQuery request = new RequestFromPluginInfoQuery(queries.ToArray());
 			device.Send(request);
 		}
 
