@@ -114,8 +114,7 @@ namespace MELSALIO.DataAcquisition.DeviceDrivers.SymmetraPX_20_160Kva
 		{
 			// The record is stamped with the poll time, not the time the alarm bit was set on the
 			// device.
-			System.DateTime utcNow = System.DateTime.UtcNow;
-			Timestamp timestamp = new Timestamp(new TimesyncInfo(), utcNow);
+			Timestamp timestamp = new Timestamp(new TimesyncInfo(), DateTime.UtcNow);
 			// The EventState value, 22, is used as both the state code and the app code.
 			uint appCode = (uint)EventState.Active;
 			return new LogRecordEvent(timestamp, eventInfo.Id, eventInfo.Id, (ulong)EventState.Active, appCode, 0, eventInfo.Id.ToString(), eventInfo.CauseH, eventInfo.CauseValue, eventInfo.EffectH, effectValue);
@@ -131,8 +130,7 @@ namespace MELSALIO.DataAcquisition.DeviceDrivers.SymmetraPX_20_160Kva
 		{
 			// Same record layout as the active case, with Inactive (38) as the codes and the
 			// timestamp taken at poll time.
-			System.DateTime utcNow = System.DateTime.UtcNow;
-			Timestamp timestamp = new Timestamp(new TimesyncInfo(), utcNow);
+			Timestamp timestamp = new Timestamp(new TimesyncInfo(), DateTime.UtcNow);
 			uint appCode = (uint)EventState.Inactive;
 
 			return new LogRecordEvent(timestamp, eventInfo.Id, eventInfo.Id, (ulong)EventState.Inactive, appCode, 0, eventInfo.Id.ToString(), eventInfo.CauseH, eventInfo.CauseValue, eventInfo.EffectH, effectValue);
